@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Security.Permissions;
+using OpenTK.Input;
 
 namespace Game
 {

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Runtime.Serialization.Formatters.Binary;
 using OpenTK.Input;
+using Game;
 using Key = OpenTK.Input.Key;
 
 namespace Sprites

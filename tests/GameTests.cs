@@ -11,12 +11,12 @@ using Xunit;
 /// </summary>
 public class GameTests
 {
-    static Color FrameColor(string frameset, int frame, int size)
+    internal static Color FrameColor(string frameset, int frame)
     {
         using (Display disp = new Display())
         {
-            Frameset.GetFrameset(frameset, disp).Draw(disp, frame, new Rectangle(0, 0, size, size));
-            return disp.m_BackBuffer.GetPixel(size / 2, size / 2);
+            Frameset.GetFrameset(frameset, disp).Draw(disp, frame, new Rectangle(0, 0, 32, 32));
+            return disp.m_BackBuffer.GetPixel(16, 16);
         }
     }
 
@@ -56,7 +56,7 @@ public class GameTests
             Assert.IsType<TitleScreenMap_Map>(window.m_CurrentMap);
             window.RunFrame();
             // The HUD layers show HUD frame 0; the text layer's empty tiles draw nothing over them.
-            Assert.Equal(FrameColor("HUDFrames", 0, 32), window.m_Display.m_BackBuffer.GetPixel(639, 479));
+            Assert.Equal(FrameColor("HUDFrames", 0), window.m_Display.m_BackBuffer.GetPixel(639, 479));
         }
     }
 
@@ -174,7 +174,7 @@ public class GameTests
             window.m_Display.SetKey(Keys.Left, true);
             window.RunFrame();
             Assert.Equal(new[] { before[0], before[1] - 2 }, new[] { verb.x, player.x });
-            Assert.Equal(FrameColor("GameFrames", 8, 32), PixelAt(window, verb.x, verb.y));
+            Assert.Equal(FrameColor("GameFrames", 8), PixelAt(window, verb.x, verb.y));
         }
     }
 
@@ -186,14 +186,14 @@ public class GameTests
             Player player = PlayerOf(window);
             player.frame = 21;
             window.RunFrame();
-            Assert.Equal(FrameColor("GameFrames", 1, 32), PixelAt(window, player.x, player.y));
-            Assert.Equal(FrameColor("GameFrames", 0, 32), PixelAt(window, 0, 0));
+            Assert.Equal(FrameColor("GameFrames", 1), PixelAt(window, player.x, player.y));
+            Assert.Equal(FrameColor("GameFrames", 0), PixelAt(window, 0, 0));
             try
             {
                 // The game tiles are all 0, an AnimTile that shows the frame its counter picks.
                 Counter.PlayerAnimCounter.CurrentValue = 12;
                 window.RunFrame();
-                Assert.Equal(FrameColor("GameFrames", 1, 32), PixelAt(window, 0, 0));
+                Assert.Equal(FrameColor("GameFrames", 1), PixelAt(window, 0, 0));
             }
             finally
             {

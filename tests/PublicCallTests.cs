@@ -105,9 +105,7 @@ public class PublicCallTests
             layer.ProcessSprites();
             Assert.Equal(22, player.frame);
             map.Render();
-            Color drawn = disp.m_BackBuffer.GetPixel(80, 80);
-            Frameset.GetFrameset("GameFrames", disp).Draw(disp, 1, new Rectangle(0, 0, 32, 32));
-            Assert.Equal(disp.m_BackBuffer.GetPixel(16, 16), drawn);
+            Assert.Equal(GameTests.FrameColor("GameFrames", 1), disp.m_BackBuffer.GetPixel(80, 80));
 
             Verb verb = new Verb(layer, 0, 0, 0, 0, 0, 0, true, disp, Solidity.UndefinedSolidity, -1, true);
             Assert.Same(verb, layer.m_Sprites[3]);

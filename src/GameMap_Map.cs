@@ -59,12 +59,12 @@ public class GameMap_Map : MapBase
 
 	public override void Scroll(System.Drawing.Point position)
 	{
-		if ((position.X != int.MinValue) && (position.X < CurrentView.Width))
-			position.X = CurrentView.Width;
+		if ((position.X != int.MinValue) && (position.X < CurrentView.Width - 640))
+			position.X = CurrentView.Width - 640;
 		if (position.X > 0)
 			position.X = 0;
-		if ((position.Y != int.MinValue) && (position.Y < CurrentView.Height))
-			position.Y = CurrentView.Height;
+		if ((position.Y != int.MinValue) && (position.Y < CurrentView.Height - 480))
+			position.Y = CurrentView.Height - 480;
 		if (position.Y > 0)
 			position.Y = 0;
 		m_GameBGLyr.Move(position);

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -30,14 +31,22 @@ public class PublicCallTests
             LayerBase[][] layers = {
                 new LayerBase[] { game.GameBGLyr, game.GameSpriteLyr, game.GameTextLyr },
                 new LayerBase[] { title.TitleScreenBGLyr, title.TitleScreenDrawLyr, title.TitleScreenTextLyr } };
+            // The game's widest layer is the view's width; the title's draw layer is 3200 pixels wide.
+            int[] leftmost = { 0, 640 - 3200 };
             for (int i = 0; i < maps.Length; i++)
             {
                 foreach (LayerBase layer in layers[i])
                     layer.Move(new Point(-50, -60));
-                // X is exempt and kept; Y -10 is below the view's height, so it becomes 480, then 0.
+                // X is exempt and kept; every layer is the view's height, so Y -10 becomes 0.
                 maps[i].Scroll(new Point(int.MinValue, -10));
                 foreach (LayerBase layer in layers[i])
                     Assert.Equal(new Point(-50, 0), layer.m_Position);
+                maps[i].Scroll(new Point(-100, int.MinValue));
+                foreach (LayerBase layer in layers[i])
+                    Assert.Equal(new Point(Math.Max(-100, leftmost[i]), 0), layer.m_Position);
+                maps[i].Scroll(new Point(-5000, int.MinValue));
+                foreach (LayerBase layer in layers[i])
+                    Assert.Equal(new Point(leftmost[i], 0), layer.m_Position);
                 maps[i].Scroll(new Point(700, int.MinValue));
                 foreach (LayerBase layer in layers[i])
                     Assert.Equal(new Point(0, 0), layer.m_Position);

@@ -198,10 +198,10 @@ namespace Game
 			if (position.X != int.MinValue)
 			{
 				// If the x value is too low,
-				if (position.X < CurrentView.Width)
+				if (position.X < CurrentView.Width - 3200)
 				{
 					// Clamp the scroll position
-					position.X = CurrentView.Width;
+					position.X = CurrentView.Width - 3200;
 				};
 			};
 			// This check also runs for the exempt value, but int.MinValue is never above 0, so it
@@ -215,10 +215,10 @@ namespace Game
 			if (position.Y != int.MinValue)
 			{
 				// If the y value is too low
-				if (position.Y < CurrentView.Height)
+				if (position.Y < CurrentView.Height - 480)
 				{
 					// Clamp the scroll position
-					position.Y = CurrentView.Height;
+					position.Y = CurrentView.Height - 480;
 				};
 			};
 			// Same as for X: int.MinValue passes through, and any other Y ends at most 0.

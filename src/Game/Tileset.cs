@@ -44,19 +44,19 @@ namespace Game
             // so ',' (44) is at 12 and 'A' (65) is at 33. Every SimpleTile here uses a frame
             // number equal to its index.
             lst.Add(EmptyTile.Value);
-            lst.Add(new SimpleTile(1)); // (0)
-            lst.Add(new SimpleTile(2)); // (1)
-            lst.Add(new SimpleTile(3)); // (2)
-            lst.Add(new SimpleTile(4)); // (3)
-            lst.Add(new SimpleTile(5)); // (4)
-            lst.Add(new SimpleTile(6)); // (5)
-            lst.Add(new SimpleTile(7)); // (6)
-            lst.Add(new SimpleTile(8)); // (7)
-            lst.Add(new SimpleTile(9)); // (8)
-            lst.Add(new SimpleTile(10)); // (9)
-            lst.Add(new SimpleTile(11)); // (10)
+            lst.Add(new SimpleTile(1)); // !
+            lst.Add(new SimpleTile(2)); // "
+            lst.Add(new SimpleTile(3)); // #
+            lst.Add(new SimpleTile(4)); // $
+            lst.Add(new SimpleTile(5)); // %
+            lst.Add(new SimpleTile(6)); // &
+            lst.Add(new SimpleTile(7)); // '
+            lst.Add(new SimpleTile(8)); // (
+            lst.Add(new SimpleTile(9)); // )
+            lst.Add(new SimpleTile(10)); // *
+            lst.Add(new SimpleTile(11)); // +
             lst.Add(new SimpleTile(12)); // ,
-            lst.Add(new SimpleTile(13)); // (12)
+            lst.Add(new SimpleTile(13)); // -
             lst.Add(new SimpleTile(14)); // .
             lst.Add(new SimpleTile(15)); // /
             lst.Add(new SimpleTile(16)); // 0
@@ -65,7 +65,7 @@ namespace Game
             lst.Add(new SimpleTile(19)); // 3
             lst.Add(new SimpleTile(20)); // 4
             lst.Add(new SimpleTile(21)); // 5
-            lst.Add(new SimpleTile(22)); // (21)
+            lst.Add(new SimpleTile(22)); // 6
             lst.Add(new SimpleTile(23)); // 7
             lst.Add(new SimpleTile(24)); // 8
             lst.Add(new SimpleTile(25)); // 9
@@ -76,13 +76,13 @@ namespace Game
             lst.Add(new SimpleTile(30)); // >
             lst.Add(new SimpleTile(31)); // ?
             // Index 32 holds the empty tile rather than frame 32, so that code draws nothing.
-            lst.Add(EmptyTile.Value); // (32)
+            lst.Add(EmptyTile.Value); // @
             lst.Add(new SimpleTile(33)); // A
             lst.Add(new SimpleTile(34)); // B
             lst.Add(new SimpleTile(35)); // C
             lst.Add(new SimpleTile(36)); // D
             lst.Add(new SimpleTile(37)); // E
-            lst.Add(new SimpleTile(38)); // (37)
+            lst.Add(new SimpleTile(38)); // F
             lst.Add(new SimpleTile(39)); // G
             lst.Add(new SimpleTile(40)); // H
             lst.Add(new SimpleTile(41)); // I
@@ -98,7 +98,7 @@ namespace Game
             lst.Add(new SimpleTile(51)); // S
             lst.Add(new SimpleTile(52)); // T
             lst.Add(new SimpleTile(53)); // U
-            lst.Add(new SimpleTile(54)); // (53)
+            lst.Add(new SimpleTile(54)); // V
             lst.Add(new SimpleTile(55)); // W
             lst.Add(new SimpleTile(56)); // X
             lst.Add(new SimpleTile(57)); // Y
@@ -114,7 +114,7 @@ namespace Game
             lst.Add(new SimpleTile(67)); // c
             lst.Add(new SimpleTile(68)); // d
             lst.Add(new SimpleTile(69)); // e
-            lst.Add(new SimpleTile(70)); // (69)
+            lst.Add(new SimpleTile(70)); // f
             lst.Add(new SimpleTile(71)); // g
             lst.Add(new SimpleTile(72)); // h
             lst.Add(new SimpleTile(73)); // i
@@ -130,7 +130,7 @@ namespace Game
             lst.Add(new SimpleTile(83)); // s
             lst.Add(new SimpleTile(84)); // t
             lst.Add(new SimpleTile(85)); // u
-            lst.Add(new SimpleTile(86)); // (85)
+            lst.Add(new SimpleTile(86)); // v
             lst.Add(new SimpleTile(87)); // w
             lst.Add(new SimpleTile(88)); // x
             lst.Add(new SimpleTile(89)); // y
@@ -141,10 +141,10 @@ namespace Game
             lst.Add(new SimpleTile(94)); // ~
             // From here on the indexes map past '~' (code 126), outside printable ASCII. Frames up
             // to 128 are still loaded, so the set spans 129 entries.
-            lst.Add(new SimpleTile(95)); // (95)
-            lst.Add(new SimpleTile(96)); // (96)
-            lst.Add(new SimpleTile(97)); // (97)
-            lst.Add(new SimpleTile(98)); // (98)
+            lst.Add(new SimpleTile(95));
+            lst.Add(new SimpleTile(96));
+            lst.Add(new SimpleTile(97));
+            lst.Add(new SimpleTile(98));
             lst.Add(new SimpleTile(99));
             lst.Add(new SimpleTile(100));
             lst.Add(new SimpleTile(101));
@@ -156,7 +156,7 @@ namespace Game
             lst.Add(new SimpleTile(107));
             lst.Add(new SimpleTile(108));
             lst.Add(new SimpleTile(109));
-            lst.Add(new SimpleTile(110)); // (109)
+            lst.Add(new SimpleTile(110));
             lst.Add(new SimpleTile(111));
             lst.Add(new SimpleTile(112));
             lst.Add(new SimpleTile(113));
@@ -166,10 +166,10 @@ namespace Game
             lst.Add(new SimpleTile(117));
             lst.Add(new SimpleTile(118));
             lst.Add(new SimpleTile(119));
-            lst.Add(new SimpleTile(120)); // (119)
+            lst.Add(new SimpleTile(120));
             lst.Add(new SimpleTile(121));
             lst.Add(new SimpleTile(122));
-            lst.Add(new SimpleTile(123)); // (122)
+            lst.Add(new SimpleTile(123));
             lst.Add(new SimpleTile(124));
             lst.Add(new SimpleTile(125));
             lst.Add(new SimpleTile(126));
@@ -186,19 +186,19 @@ namespace Game
             // Built entry for entry like CoolText, so a text index gives the same character in
             // either font. Keep the two lists in step.
             lst.Add(EmptyTile.Value);
-            lst.Add(new SimpleTile(1)); // (0)
-            lst.Add(new SimpleTile(2)); // (1)
-            lst.Add(new SimpleTile(3)); // (2)
-            lst.Add(new SimpleTile(4)); // (3)
-            lst.Add(new SimpleTile(5)); // (4)
-            lst.Add(new SimpleTile(6)); // (5)
-            lst.Add(new SimpleTile(7)); // (6)
-            lst.Add(new SimpleTile(8)); // (7)
-            lst.Add(new SimpleTile(9)); // (8)
-            lst.Add(new SimpleTile(10)); // (9)
-            lst.Add(new SimpleTile(11)); // (10)
+            lst.Add(new SimpleTile(1)); // !
+            lst.Add(new SimpleTile(2)); // "
+            lst.Add(new SimpleTile(3)); // #
+            lst.Add(new SimpleTile(4)); // $
+            lst.Add(new SimpleTile(5)); // %
+            lst.Add(new SimpleTile(6)); // &
+            lst.Add(new SimpleTile(7)); // '
+            lst.Add(new SimpleTile(8)); // (
+            lst.Add(new SimpleTile(9)); // )
+            lst.Add(new SimpleTile(10)); // *
+            lst.Add(new SimpleTile(11)); // +
             lst.Add(new SimpleTile(12)); // ,
-            lst.Add(new SimpleTile(13)); // (12)
+            lst.Add(new SimpleTile(13)); // -
             lst.Add(new SimpleTile(14)); // .
             lst.Add(new SimpleTile(15)); // /
             lst.Add(new SimpleTile(16)); // 0
@@ -207,7 +207,7 @@ namespace Game
             lst.Add(new SimpleTile(19)); // 3
             lst.Add(new SimpleTile(20)); // 4
             lst.Add(new SimpleTile(21)); // 5
-            lst.Add(new SimpleTile(22)); // (21)
+            lst.Add(new SimpleTile(22)); // 6
             lst.Add(new SimpleTile(23)); // 7
             lst.Add(new SimpleTile(24)); // 8
             lst.Add(new SimpleTile(25)); // 9
@@ -217,13 +217,13 @@ namespace Game
             lst.Add(new SimpleTile(29)); // =
             lst.Add(new SimpleTile(30)); // >
             lst.Add(new SimpleTile(31)); // ?
-            lst.Add(EmptyTile.Value); // (32)
+            lst.Add(EmptyTile.Value); // @
             lst.Add(new SimpleTile(33)); // A
             lst.Add(new SimpleTile(34)); // B
             lst.Add(new SimpleTile(35)); // C
             lst.Add(new SimpleTile(36)); // D
             lst.Add(new SimpleTile(37)); // E
-            lst.Add(new SimpleTile(38)); // (37)
+            lst.Add(new SimpleTile(38)); // F
             lst.Add(new SimpleTile(39)); // G
             lst.Add(new SimpleTile(40)); // H
             lst.Add(new SimpleTile(41)); // I
@@ -239,7 +239,7 @@ namespace Game
             lst.Add(new SimpleTile(51)); // S
             lst.Add(new SimpleTile(52)); // T
             lst.Add(new SimpleTile(53)); // U
-            lst.Add(new SimpleTile(54)); // (53)
+            lst.Add(new SimpleTile(54)); // V
             lst.Add(new SimpleTile(55)); // W
             lst.Add(new SimpleTile(56)); // X
             lst.Add(new SimpleTile(57)); // Y
@@ -255,7 +255,7 @@ namespace Game
             lst.Add(new SimpleTile(67)); // c
             lst.Add(new SimpleTile(68)); // d
             lst.Add(new SimpleTile(69)); // e
-            lst.Add(new SimpleTile(70)); // (69)
+            lst.Add(new SimpleTile(70)); // f
             lst.Add(new SimpleTile(71)); // g
             lst.Add(new SimpleTile(72)); // h
             lst.Add(new SimpleTile(73)); // i
@@ -271,7 +271,7 @@ namespace Game
             lst.Add(new SimpleTile(83)); // s
             lst.Add(new SimpleTile(84)); // t
             lst.Add(new SimpleTile(85)); // u
-            lst.Add(new SimpleTile(86)); // (85)
+            lst.Add(new SimpleTile(86)); // v
             lst.Add(new SimpleTile(87)); // w
             lst.Add(new SimpleTile(88)); // x
             lst.Add(new SimpleTile(89)); // y
@@ -280,10 +280,10 @@ namespace Game
             lst.Add(new SimpleTile(92)); // |
             lst.Add(new SimpleTile(93)); // }
             lst.Add(new SimpleTile(94)); // ~
-            lst.Add(new SimpleTile(95)); // (95)
-            lst.Add(new SimpleTile(96)); // (96)
-            lst.Add(new SimpleTile(97)); // (97)
-            lst.Add(new SimpleTile(98)); // (98)
+            lst.Add(new SimpleTile(95));
+            lst.Add(new SimpleTile(96));
+            lst.Add(new SimpleTile(97));
+            lst.Add(new SimpleTile(98));
             lst.Add(new SimpleTile(99));
             lst.Add(new SimpleTile(100));
             lst.Add(new SimpleTile(101));
@@ -295,7 +295,7 @@ namespace Game
             lst.Add(new SimpleTile(107));
             lst.Add(new SimpleTile(108));
             lst.Add(new SimpleTile(109));
-            lst.Add(new SimpleTile(110)); // (109)
+            lst.Add(new SimpleTile(110));
             lst.Add(new SimpleTile(111));
             lst.Add(new SimpleTile(112));
             lst.Add(new SimpleTile(113));
@@ -305,10 +305,10 @@ namespace Game
             lst.Add(new SimpleTile(117));
             lst.Add(new SimpleTile(118));
             lst.Add(new SimpleTile(119));
-            lst.Add(new SimpleTile(120)); // (119)
+            lst.Add(new SimpleTile(120));
             lst.Add(new SimpleTile(121));
             lst.Add(new SimpleTile(122));
-            lst.Add(new SimpleTile(123)); // (122)
+            lst.Add(new SimpleTile(123));
             lst.Add(new SimpleTile(124));
             lst.Add(new SimpleTile(125));
             lst.Add(new SimpleTile(126));
@@ -494,7 +494,7 @@ namespace Game
         #region Public methods
 
         /// <summary>
-        /// Returns the AbstractFrameset that tiles are copied from.
+        /// Returns the Frameset that tiles are copied from.
         /// </summary>
         /// <returns></returns>
         public Frameset GetFrameset(Display disp)

@@ -77,7 +77,7 @@ public class GameMap_Map : MapBase
 		public GameMap_Map m_ParentMap;
 
 		public GameBGLyr_Lyr( Tileset Tileset, GameMap_Map ParentMap, int nLeftBuffer,int nTopBuffer,int nRightBuffer,int nBottomBuffer,int nColumns,int nRows,int nVirtualColumns,int nVirtualRows, Point Position, SizeF ScrollRate, String Name )
-			: base( Tileset, ParentMap, nLeftBuffer, nTopBuffer, nRightBuffer, nBottomBuffer, nColumns, nRows, nVirtualColumns, nVirtualRows, Position, ScrollRate, 2147483647, 2147483647, Name )
+			: base( Tileset, ParentMap, nLeftBuffer, nTopBuffer, nRightBuffer, nBottomBuffer, nColumns, nRows, nVirtualColumns, nVirtualRows, Position, ScrollRate, Int32.MaxValue, Int32.MaxValue, Name )
 		{
 			m_ParentMap = ParentMap;
 			m_Sprites = new SpriteCollection(new SpriteBase[]{});
@@ -174,7 +174,7 @@ public class GameMap_Map : MapBase
 		public GameMap_Map m_ParentMap;
 
 		public GameTextLyr_Lyr( Tileset Tileset, GameMap_Map ParentMap, int nLeftBuffer,int nTopBuffer,int nRightBuffer,int nBottomBuffer,int nColumns,int nRows,int nVirtualColumns,int nVirtualRows, Point Position, SizeF ScrollRate, String Name )
-			: base( Tileset, ParentMap, nLeftBuffer, nTopBuffer, nRightBuffer, nBottomBuffer, nColumns, nRows, nVirtualColumns, nVirtualRows, Position, ScrollRate, 2147483647, 2147483647, Name )
+			: base( Tileset, ParentMap, nLeftBuffer, nTopBuffer, nRightBuffer, nBottomBuffer, nColumns, nRows, nVirtualColumns, nVirtualRows, Position, ScrollRate, Int32.MaxValue, Int32.MaxValue, Name )
 		{
 			m_ParentMap = ParentMap;
 			m_Sprites = new SpriteCollection(new SpriteBase[]{});

@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Jobs 1 to 6: the game as the window runs it, a frame at a time, with keys set as the window sets them
+/// The game as the window runs it, a frame at a time, with keys set as the window sets them
 /// </summary>
 public class GameTests
 {

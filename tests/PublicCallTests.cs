@@ -7,7 +7,7 @@ using Sprites;
 using Xunit;
 
 /// <summary>
-/// Jobs 7 to 11: the game's public classes called directly
+/// The game's public classes called directly
 /// </summary>
 public class PublicCallTests
 {
